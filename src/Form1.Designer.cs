@@ -72,7 +72,7 @@ namespace D2Editor
             this.labelEllip = new System.Windows.Forms.Label();
             this.labelTrian = new System.Windows.Forms.Label();
             this.labelRect = new System.Windows.Forms.Label();
-            this.PrimPropertyGrid = new D2Editor.SpecPropertyGrid();
+            this.PrimPropertyGrid = new global::D2Editor.SpecPropertyGrid();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.menuStrip1.SuspendLayout();

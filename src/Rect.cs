@@ -1,0 +1,147 @@
+namespace D2Editor
+{
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Runtime.InteropServices;
+
+    // примитив прямоугольник: контур - сам rect0
+    [ClassInterface(ClassInterfaceType.AutoDual)]
+    public class Rect : Prim
+    {
+        public Rect()
+        {
+            this.Prop.typeGeom = "Прямоугольник";
+            this.path.AddRectangle(this.rect0);
+            this.SetSize(50f, 120f, 50f, 50f, 500, 500, 10f, 10f);
+        }
+
+        public Rect(int pictWidth, int pictHeight, float pixelX, float pixelY) : base(pictWidth, pictHeight, pixelX, pixelY)
+        {
+            this.Prop.typeGeom = "Прямоугольник";
+            this.path.AddRectangle(this.rect0);
+            this.SetSize(50f, 120f, 5f * pixelX, 5f * pixelY, pictWidth, pictHeight, pixelX, pixelY);
+        }
+
+        ~Rect()
+        { }
+
+        [ComVisible(false)]
+        public override bool SetSize(float newX, float newY, float newWidth, float newHeight, int pictWidth, int pictHeight, float pixelX, float pixelY)
+        {
+            if (base.SetSize(newX, newY, newWidth, newHeight, pictWidth, pictHeight, pixelX, pixelY))
+            {
+                this.path.AddRectangle(this.rect0);
+                return true;
+            }
+            return false;
+        }
+
+        [ComVisible(false)]
+        public override bool SetSize(float newX, float newY, float newWidth, float newHeight, int pictWidth, int pictHeight, float pixelX, float pixelY, float ratio, bool b)
+        {
+            if (base.SetSize(newX, newY, newWidth, newHeight, pictWidth, pictHeight, pixelX, pixelY, ratio, true))
+            {
+                this.path.AddRectangle(this.rect0);
+                return true;
+            }
+            return false;
+        }
+
+        [ComVisible(false)]
+        public override bool SetSize(float newX, float newY, float newWidth, float newHeight, float newAngle, int pictWidth, int pictHeight, float pixelX, float pixelY)
+        {
+            if (base.SetSize(newX, newY, newWidth, newHeight, newAngle, pictWidth, pictHeight, pixelX, pixelY))
+            {
+                this.path.AddRectangle(this.rect0);
+                this.matScal.Reset();
+                this.matScal.RotateAt(-this.Prop.Angle, this.basPoints[0], MatrixOrder.Prepend);
+                this.path.Transform(this.matScal);
+                this.matScal.Reset();
+                return true;
+            }
+            return false;
+        }
+
+        [ComVisible(false)]
+        public override bool SetSize(float newX, float newY, float newWidth, float newHeight, float newAngle, int pictWidth, int pictHeight, float pixelX, float pixelY, float ratio, bool b)
+        {
+            if (base.SetSize(newX, newY, newWidth, newHeight, newAngle, pictWidth, pictHeight, pixelX, pixelY, ratio, true))
+            {
+                this.path.AddRectangle(this.rect0);
+                this.matScal.Reset();
+                this.matScal.RotateAt(-this.Prop.Angle, this.basPoints[0], MatrixOrder.Prepend);
+                this.path.Transform(this.matScal);
+                this.matScal.Reset();
+                return true;
+            }
+            return false;
+        }
+
+        [ComVisible(false)]
+        public override bool SetSize(float newX, float newY, int newZ, float newWidth, float newHeight, float newAngle, int pictWidth, int pictHeight, float pixelX, float pixelY)
+        {
+            if (base.SetSize(newX, newY, newZ, newWidth, newHeight, newAngle, pictWidth, pictHeight, pixelX, pixelY))
+            {
+                this.path.AddRectangle(this.rect0);
+                this.matScal.Reset();
+                this.matScal.RotateAt(-this.Prop.Angle, this.basPoints[0], MatrixOrder.Prepend);
+                this.path.Transform(this.matScal);
+                this.matScal.Reset();
+                return true;
+            }
+            return false;
+        }
+
+        [ComVisible(false)]
+        public override bool SetSize(float newX, float newY, int newZ, float newWidth, float newHeight, float newAngle, int pictWidth, int pictHeight, float pixelX, float pixelY, PointF centre)
+        {
+            if (base.SetSize(newX, newY, newZ, newWidth, newHeight, newAngle, pictWidth, pictHeight, pixelX, pixelY, centre))
+            {
+                this.path.AddRectangle(this.rect0);
+                this.matScal.Reset();
+                this.matScal.RotateAt(-this.Prop.Angle, centre, MatrixOrder.Prepend);
+                this.path.Transform(this.matScal);
+                this.matScal.Reset();
+                return true;
+            }
+            return false;
+        }
+
+        [ComVisible(false)]
+        public override bool SetSize(float newX, float newY, int newZ, float newWidth, float newHeight, float newAngle, int pictWidth, int pictHeight, float pixelX, float pixelY, PointF centre, float ratio, bool b)
+        {
+            if (base.SetSize(newX, newY, newZ, newWidth, newHeight, newAngle, pictWidth, pictHeight, pixelX, pixelY, centre, ratio, true))
+            {
+                this.path.AddRectangle(this.rect0);
+                this.matScal.Reset();
+                this.matScal.RotateAt(-this.Prop.Angle, centre, MatrixOrder.Prepend);
+                this.path.Transform(this.matScal);
+                this.matScal.Reset();
+                return true;
+            }
+            return false;
+        }
+
+        [ComVisible(false)]
+        public override bool SetSize(float newX, float newY, int newZ, float newWidth, float newHeight, float Angle1, float Angle2, int pictWidth, int pictHeight, float pixelX, float pixelY, PointF centre)
+        {
+            if (base.SetSize(newX, newY, newZ, newWidth, newHeight, Angle1, Angle2, pictWidth, pictHeight, pixelX, pixelY, centre))
+            {
+                this.path.AddRectangle(this.rect0);
+                this.matScal.Reset();
+                this.matScal.RotateAt(-Angle2, centre, MatrixOrder.Prepend);
+                this.matScal.RotateAt(-this.Prop.Angle, this.basPoints[0], MatrixOrder.Prepend);
+                this.path.Transform(this.matScal);
+                this.matScal.Reset();
+                return true;
+            }
+            return false;
+        }
+
+        [ComVisible(false)]
+        public override void Draw(Graphics g, ref bool inp)
+        {
+            base.Draw(g, ref inp);
+        }
+    }
+}

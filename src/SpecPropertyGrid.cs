@@ -1,0 +1,7 @@
+namespace D2Editor
+{
+    // окно свойств примитива в редакторе
+    public class SpecPropertyGrid : System.Windows.Forms.PropertyGrid
+    {
+    }
+}
