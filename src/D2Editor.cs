@@ -73,7 +73,7 @@ namespace D2Editor
 			prim.Prop.Active=activ;
 			prim.Prop.TypeObject=typeObj; 
 			// установка положения и размеров изображаемого примитива
-			prim.SetSize((prim.Prop.X-0.5f*prim.Prop.Width+0.5f*pictWidth/pixelX)*pixelX,(((0.5f*pictHeight)/pixelY-prim.Prop.Y)-0.5f*prim.Prop.Height)*pixelY,prim.Prop.Width*pixelX,prim.Prop.Height*pixelY,pictWidth,pictHeight,pixelX,pixelY);
+			prim.SetSize((prim.Prop.X-0.5f*prim.Prop.Width+0.5f*pictWidth/pixelX)*pixelX,(((0.5f*pictHeight)/pixelY-prim.Prop.Y)-0.5f*prim.Prop.Height)*pixelY,prim.Prop.Z,prim.Prop.Width*pixelX,prim.Prop.Height*pixelY,prim.Prop.Angle,pictWidth,pictHeight,pixelX,pixelY);
 			// добавление примитива в массив
 			Prims.Add(prim);            
 		}

@@ -238,9 +238,8 @@ namespace D2Editor
         /// </summary>
         public void SetPictureSize(int width, int height, float PixelX, float PixelY)
         {
-            // Nothing is recomputed when only the scale changes and the size stays the same; the
-            // new scale is then not stored either.
-            if (pictWidth!=width | pictHeight!=height)
+            // Nothing is recomputed when neither the size nor the scale changes.
+            if (pictWidth!=width | pictHeight!=height | pixelX!=PixelX | pixelY!=PixelY)
             {
                 foreach (Prim pr in ar)
                 {
@@ -2235,11 +2234,9 @@ namespace D2Editor
                         foreach(Prim pr in Group)
                         {
                             pr.Prop.bGroup = false;
-                            // The current group is released with the copied angle, not its own
-                            // bound's angle.
                             pr.SetSize((pr.destPoints[0].X)-0.5f * pr.rect0.Width, (pr.destPoints[0].Y)-0.5f * pr.rect0.Height, 
                                 pr.rect0.Width, pr.rect0.Height, 
-                                pr.Prop.Angle+tempAngle, 
+                                pr.Prop.Angle+groupBound.Prop.Angle, 
                                 pictWidth, pictHeight, pixelX, pixelY); 
                         }
                         
@@ -2408,7 +2405,7 @@ namespace D2Editor
                             pr.Prop.bGroup = false;
                             pr.SetSize((pr.destPoints[0].X)-0.5f * pr.rect0.Width, (pr.destPoints[0].Y)-0.5f * pr.rect0.Height, 
                                 pr.rect0.Width, pr.rect0.Height, 
-                                pr.Prop.Angle+tempAngle, 
+                                pr.Prop.Angle+groupBound.Prop.Angle, 
                                 pictWidth, pictHeight, pixelX, pixelY); 
                         }
                         Group.Clear();
