@@ -652,7 +652,8 @@ namespace D2Editor
             {
                 
                 tempSelected.Prop.bGroup  = true;
-                Group.Add(tempSelected);
+                if(!Group.Contains(tempSelected))
+                    Group.Add(tempSelected);
                 float minX, maxX, minY, maxY;
                 // Handle 1 seeds the min and max so the first comparison has real values rather
                 // than zero.
@@ -791,8 +792,9 @@ namespace D2Editor
        
         /// <summary>
         /// Ungroups. If the bound is selected, every member is released; otherwise only the
-        /// selected member is. A released member gets its own angle plus the group angle and a
-        /// top-left corner rebuilt from its current base point, so it keeps its place on screen.
+        /// selected member is, and a shape outside the group is just deselected. A released member
+        /// gets its own angle plus the group angle and a top-left corner rebuilt from its current
+        /// base point, so it keeps its place on screen.
         /// </summary>
         private void UnGroup()
         {
@@ -814,7 +816,7 @@ namespace D2Editor
                     RemoveFromList(ar.IndexOf(groupBound));
                     Group.Clear();
                 }
-                else
+                else if(Selected.Prop.bGroup)
                 {
                     Selected.Prop.bGroup = false;
                     Selected.SetSize(Selected.destPoints[0].X-0.5f * Selected.rect0.Width, Selected.destPoints[0].Y-0.5f * Selected.rect0.Height, 
@@ -863,6 +865,8 @@ namespace D2Editor
             // With an empty list the regions keep whatever they held before, including null.
             if (ar.Count!=0)
             {
+                if (roadRegion!=null) roadRegion.Dispose();
+                if (pavementRegion!=null) pavementRegion.Dispose();
                 roadRegion=new Region();
                 pavementRegion=new Region();
                 roadRegion.MakeEmpty();
@@ -1111,6 +1115,8 @@ namespace D2Editor
                         }
                     }
                 }
+            g.Dispose();
+            TempBt.Dispose();
             return true;
         }
         private void buttonOK_Click(object sender, System.EventArgs e)
@@ -1204,6 +1210,12 @@ namespace D2Editor
 
         private void pictureBox1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
+            // The click takes the focus from the property grid's text, so the keys reach the shapes
+            // again.
+            if (TextHasFocus(PrimPropertyGrid))
+            {
+                pictureBox1.Focus();
+            }
             if (e.Button==MouseButtons.Left)
             {
                 LeftButtonDown(e);
@@ -2537,6 +2549,7 @@ namespace D2Editor
                 else
                 {
                     RemoveFromList(ar.IndexOf(Selected));
+                    Group.Remove(Selected);
                 }
                 Selected=null;
             }
@@ -2713,6 +2726,22 @@ namespace D2Editor
         }
 
         /// <summary>
+        /// True when a text box inside the control has the focus, as the property grid's value
+        /// editor has while the user types in it.
+        /// </summary>
+        private bool TextHasFocus(Control parent)
+        {
+            foreach(Control c in parent.Controls)
+            {
+                if((c is TextBoxBase && c.Focused) || TextHasFocus(c))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Shift arms grouping for the next left click and Alt arms ungrouping; both return before
         /// arrow handling. Arrows move the selection by one pixel, and key 46 deletes it or its
         /// whole group.
@@ -2734,6 +2763,11 @@ namespace D2Editor
                 if(e.Alt)//разгруппировка
                 {
                     bUnGroup = true;
+                    return;
+                }
+                // Arrows and Delete typed into the property grid edit its text.
+                if(TextHasFocus(PrimPropertyGrid))
+                {
                     return;
                 }
                 switch (e.KeyValue)
@@ -2806,6 +2840,7 @@ namespace D2Editor
                             else
                             {
                                 RemoveFromList(ar.IndexOf(Selected));
+                                Group.Remove(Selected);
                             }
                             Selected=null;
 
@@ -2814,7 +2849,7 @@ namespace D2Editor
                         break;
                 }
                 // Every key is marked handled in edit mode, so no key reaches the child controls
-                // while editing.
+                // while editing, except the keys typed into the property grid.
                 e.Handled=true;
             }
 

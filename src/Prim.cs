@@ -136,7 +136,7 @@ namespace D2Editor
             }
             if (newHeight < 1.5f * pixelY)
             {
-                this.SetSize(newX, newY, newWidth, 1.5f * pixelY, 0.001f, pictWidth, pictHeight, pixelX, pixelY);
+                this.SetSize(newX, newY, newWidth, 1.5f * pixelY, pictWidth, pictHeight, pixelX, pixelY);
                 return false;
             }
             // pixelX and pixelY must be non-zero, since every unit value divides by them.
@@ -771,6 +771,7 @@ namespace D2Editor
             // above.
             if (Prop.bGroup == true)
             {
+                myPen.Dispose();
                 myPen = new Pen(Color.Fuchsia, 2);
             }
             // A hollow shape is drawn as a dashed outline only, with no fill.

@@ -134,9 +134,24 @@ public class EditorTests : IDisposable
         Ui.Key(f, Keys.Down);
         Ui.Key(f, Keys.Down);
         Assert.Equal(new PointF(131, 192), rect.rect0.Location);
+        // a key typed into the property grid's text stays there; a click on the picture takes the keys back
+        Control edit = Ui.Get<PropertyGrid>(f, "PrimPropertyGrid");
+        while (!(edit is TextBoxBase)) edit = edit.Controls[0];
+        edit.Focus();
+        Ui.Key(f, Keys.Delete);
+        Assert.True(ed.Prims.Contains(rect));
+        Ui.Click(f, 146, 199);
         Ui.Key(f, Keys.Delete);
         Assert.False(ed.Prims.Contains(rect));
         Assert.Null(Ui.Selected(f));
+
+        // a member deleted alone leaves the group, which is then deleted whole
+        Group(trian, ellip);
+        Ui.Click(f, 350, 200);
+        Ui.Key(f, Keys.Delete);
+        Ui.Click(f, 240, 200);
+        Ui.Key(f, Keys.Delete);
+        Assert.Equal(0, ed.GetCount());
     }
 
     [Fact]
@@ -187,6 +202,12 @@ public class EditorTests : IDisposable
     public void AGroupIsCopiedPastedCutDeletedAndReleasedWhole()
     {
         Open();
+        // Alt+click with a shape outside any group selected only clears the selection
+        Ui.Click(f, 145, 197);
+        Ui.Key(f, Keys.Menu | Keys.Alt);
+        Ui.Click(f, 0, 0);
+        Assert.Null(Ui.Selected(f));
+
         Group(rect);
         Ui.Click(f, 345, 215);
         Ui.Menu(f, "AddToGroupToolStripMenuItem");
@@ -332,7 +353,7 @@ public class EditorTests : IDisposable
         PointF centre = PointF.Empty;
         Ui.Modal(ed, w =>
         {
-            Group(rect, ellip);
+            Group(rect, ellip, rect);
             Prim bound = (Prim)ed.Prims[3];
             Ui.Drag(w, new PointF(240, 250), 260, 260);
             Assert.Equal(new double[] { -8, 4, 2, -11 }, new double[] { rect.Prop.X, rect.Prop.Y, ellip.Prop.X, ellip.Prop.Y }, new Near());
