@@ -718,14 +718,14 @@ namespace D2Editor
         public virtual void Draw(Graphics g, ref bool inp)
         {
             Pen myPen;
-            SolidBrush myriadBrush;
+            SolidBrush myBrush;
 
             // Selection overrides the type and state colours. Otherwise the fill depends on the
             // TypeObject and Active strings, and an inactive shape is always gray.
             if (selected == true)
             {
                 myPen = new Pen(Color.Navy, 1);
-                myriadBrush = new SolidBrush(Color.Aqua);
+                myBrush = new SolidBrush(Color.Aqua);
 
             }
             else
@@ -734,12 +734,12 @@ namespace D2Editor
                     if (Prop.Active == "Включено")
                     {
                         myPen = new Pen(Color.Navy, 1);
-                        myriadBrush = new SolidBrush(Color.Black);
+                        myBrush = new SolidBrush(Color.Black);
                     }
                     else
                     {
                         myPen = new Pen(Color.Navy, 1);
-                        myriadBrush = new SolidBrush(Color.Gray);
+                        myBrush = new SolidBrush(Color.Gray);
                     }
                 }
                 else
@@ -748,23 +748,23 @@ namespace D2Editor
                         if (Prop.Active == "Включено")
                         {
                             myPen = new Pen(Color.Navy, 1);
-                            myriadBrush = new SolidBrush(Color.Teal);
+                            myBrush = new SolidBrush(Color.Teal);
                         }
                         else
                         {
                             myPen = new Pen(Color.Navy, 1);
-                            myriadBrush = new SolidBrush(Color.Gray);
+                            myBrush = new SolidBrush(Color.Gray);
                         }
                     }
                     else if (Prop.Active == "Включено")
                     {
                         myPen = new Pen(Color.Navy, 1);
-                        myriadBrush = new SolidBrush(Color.White);
+                        myBrush = new SolidBrush(Color.White);
                     }
                     else
                     {
                         myPen = new Pen(Color.Navy, 1);
-                        myriadBrush = new SolidBrush(Color.Gray);
+                        myBrush = new SolidBrush(Color.Gray);
                     }
 
             // A grouped shape is outlined with a 2 px fuchsia pen, whatever colour was chosen
@@ -783,39 +783,39 @@ namespace D2Editor
             else
             {
                 // Fill comes before the outline so the border stays visible on top.
-                g.FillPath(myriadBrush, path);
+                g.FillPath(myBrush, path);
                 g.DrawPath(myPen, path);
             }
             myPen.Dispose();
 
-            myriadBrush.Dispose();
+            myBrush.Dispose();
         }
 
         [ComVisible(false)]
         public void DrawObject(Graphics g)
         {
-            SolidBrush myriadBrush;
+            SolidBrush myBrush;
 
             // White is the default fill. Only a matching active type changes it, so inactive
             // shapes stay white here, unlike Draw, which uses gray.
-            myriadBrush = new SolidBrush(Color.White);
+            myBrush = new SolidBrush(Color.White);
             if (Prop.TypeObject == "Проезжая часть")
             {
                 if (Prop.Active == "Включено")
-                    myriadBrush = new SolidBrush(Color.Black);
+                    myBrush = new SolidBrush(Color.Black);
             }
             else if (Prop.TypeObject == "Тротуар")
             {
                 if (Prop.Active == "Включено")
-                    myriadBrush = new SolidBrush(Color.Teal);
+                    myBrush = new SolidBrush(Color.Teal);
             }
             else if (Prop.Active == "Включено")
-                myriadBrush = new SolidBrush(Color.White);
+                myBrush = new SolidBrush(Color.White);
 
 
             // Fills only, with no outline and no selection colour.
-            g.FillPath(myriadBrush, path);
-            myriadBrush.Dispose();
+            g.FillPath(myBrush, path);
+            myBrush.Dispose();
         }
         [ComVisible(false)]
         public void AddToPath()
