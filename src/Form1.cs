@@ -283,192 +283,187 @@ namespace D2Editor
         private void DrawGrid(System.Drawing.Graphics g)
         {
             int x,y;
-            x=(int)Math.Round((double)(pixelX*zoomX));
-            y=(int)Math.Round((double)(pixelY*zoomY));
+            x=(int)Math.Round(pixelX*zoomX);
+            y=(int)Math.Round(pixelY*zoomY);
 
             int i;
             // Number of whole metres from the centre to the edge; it picks the line and label
             // spacing. Example: pictWidth 1000 and 10 px per metre give 49, so a line every metre
             // and a label every 5.
-            int pointsX=(int)Math.Round((double)(0.5f*pictWidth/x))-1;
-            int pointsY=(int)Math.Round((double)(0.5f*pictHeight/y))-1;
+            int pointsX=(int)Math.Round(0.5f*pictWidth/x)-1;
+            int pointsY=(int)Math.Round(0.5f*pictHeight/y)-1;
 
-            int htemp=(int)Math.Round((double)pictWidth/2);
-            int vtemp=(int)Math.Round((double)pictHeight/2);
+            int halfWidth=(int)Math.Round((double)pictWidth/2);
+            int halfHeight=(int)Math.Round((double)pictHeight/2);
 
             //определение кол-ва вспом линий по горизонтали
-            int xxx;
+            int lineStepX;
             // Up to 50, 100, 200 metres or more: a line every 1, 2, 5 or 10 metres.
             if (pointsX<=50)
             {
-                xxx=1;
+                lineStepX=1;
             }
             else if(pointsX<=100)
             {
-                xxx=2;
+                lineStepX=2;
             }
             else if(pointsX<=200)
             {
-                xxx=5;
+                lineStepX=5;
             }
             else
             {
-                xxx=10;
+                lineStepX=10;
             }
 
             //рисование линий по горизонтали
 
-            for (i=1;i*x*xxx<0.5*pictWidth;++i)
+            for (i=1;i*x*lineStepX<0.5*pictWidth;++i)
             {
                 // линии по Х правее центра
-                g.DrawLine(new Pen(Color.LightGray, 0.5f), htemp+i*x*xxx, 0, htemp+i*x*xxx, vtemp*2+5);
+                g.DrawLine(new Pen(Color.LightGray, 0.5f), halfWidth+i*x*lineStepX, 0, halfWidth+i*x*lineStepX, halfHeight*2+5);
                 // линии по Х левее центра
-                g.DrawLine(new Pen(Color.LightGray, 0.5f), htemp-i*x*xxx, 0, htemp-i*x*xxx, vtemp*2+5);
+                g.DrawLine(new Pen(Color.LightGray, 0.5f), halfWidth-i*x*lineStepX, 0, halfWidth-i*x*lineStepX, halfHeight*2+5);
             }
 
             //определение кол-ва вспом линий по вертикали
-            int yyy;
+            int lineStepY;
             if (pointsY<=50)
             {
-                yyy=1;
+                lineStepY=1;
             }
             else if(pointsY<=100)
             {
-                yyy=2;
+                lineStepY=2;
             }
             else if(pointsY<=200)
             {
-                yyy=5;
+                lineStepY=5;
             }
             else
             {
-                yyy=10;
+                lineStepY=10;
             }
 
             //рисование линий по вертикали
 
-            for (i=1;i*y*yyy<0.5*pictHeight;++i)
+            for (i=1;i*y*lineStepY<0.5*pictHeight;++i)
             {
                 // линии по У ниже центра
-                g.DrawLine(new Pen(Color.LightGray, 0.5f), 0, vtemp+i*y*yyy, 2*htemp+5, vtemp+i*y*yyy);
+                g.DrawLine(new Pen(Color.LightGray, 0.5f), 0, halfHeight+i*y*lineStepY, 2*halfWidth+5, halfHeight+i*y*lineStepY);
                 // линии по У выше центра
-                g.DrawLine(new Pen(Color.LightGray, 0.5f), 0, vtemp-i*y*yyy, 2*htemp+5, vtemp-i*y*yyy);
+                g.DrawLine(new Pen(Color.LightGray, 0.5f), 0, halfHeight-i*y*lineStepY, 2*halfWidth+5, halfHeight-i*y*lineStepY);
             }
 
             // центр координат
-            g.DrawLine(new Pen(Color.Gray, 0.7f), htemp, 0, htemp, 2*vtemp+5);
-            g.DrawLine(new Pen(Color.Gray, 0.7f), 0, vtemp, 2*htemp+5, vtemp);
-            g.DrawLine(new Pen(Color.Gray, 2f), 2*htemp, 0, 2*htemp, 2*vtemp+5);
-            g.DrawLine(new Pen(Color.Gray, 2f), 0, 2*vtemp, 2*htemp+5, 2*vtemp);
+            g.DrawLine(new Pen(Color.Gray, 0.7f), halfWidth, 0, halfWidth, 2*halfHeight+5);
+            g.DrawLine(new Pen(Color.Gray, 0.7f), 0, halfHeight, 2*halfWidth+5, halfHeight);
+            g.DrawLine(new Pen(Color.Gray, 2f), 2*halfWidth, 0, 2*halfWidth, 2*halfHeight+5);
+            g.DrawLine(new Pen(Color.Gray, 2f), 0, 2*halfHeight, 2*halfWidth+5, 2*halfHeight);
 
             //определение кол-ва надписей по горизонтали
-            int ooo;
+            int labelStepX;
             // Labels every 5, 10, 20 or 50 metres by the same thresholds.
             if(pointsX<=50)
             {
-                ooo=5;
+                labelStepX=5;
             }
             else if(pointsX<=100)
             {
-                ooo=10;
+                labelStepX=10;
             }
             else if(pointsX<=200)
             {
-                ooo=20;
+                labelStepX=20;
             }
             else
             {
-                ooo=50;
+                labelStepX=50;
             }
 
             //рисование надписей по горизонтали
             string s;
-            for (i=1;i*ooo<pointsX;++i)
+            for (i=1;i*labelStepX<pointsX;++i)
             {
                 // надписи по Х правее центра
-                int a=i*ooo;
+                int a=i*labelStepX;
                 s=a.ToString();
                 SizeF sizeTemp=g.MeasureString(s, this.Font, Int32.MaxValue, StringFormat.GenericTypographic);
 
                 RectangleF strRect= new RectangleF(0,0, sizeTemp.Width,this.Font.Height);
                 // Each label is centred under its line by shifting half its measured width.
-                g.TranslateTransform(htemp+i*ooo*x-0.5f*strRect.Width, 2*vtemp+10);
+                g.TranslateTransform(halfWidth+i*labelStepX*x-0.5f*strRect.Width, 2*halfHeight+10);
                 g.DrawString(s, this.Font, Brushes.Black, strRect, StringFormat.GenericTypographic);
                 g.ResetTransform();
 
                 // надписи по Х левее центра
-                a=-i*ooo;
+                a=-i*labelStepX;
                 s=a.ToString();
                 sizeTemp=g.MeasureString(s, this.Font, Int32.MaxValue, StringFormat.GenericTypographic);
 
                 strRect= new RectangleF(0,0,sizeTemp.Width ,this.Font.Height);
-                g.TranslateTransform(htemp-i*ooo*x-0.5f*strRect.Width, 2*vtemp+10);
+                g.TranslateTransform(halfWidth-i*labelStepX*x-0.5f*strRect.Width, 2*halfHeight+10);
                 g.DrawString(s, this.Font, Brushes.Black, strRect, StringFormat.GenericTypographic);
                 g.ResetTransform();
             }
 
             //определение кол-ва надписей по вертикали
-            int ppp;
+            int labelStepY;
             if(pointsY<=50)
             {
-                ppp=5;
+                labelStepY=5;
             }
             else if(pointsY<=100)
             {
-                ppp=10;
+                labelStepY=10;
             }
             else if(pointsY<=200)
             {
-                ppp=20;
+                labelStepY=20;
             }
             else
             {
-                ppp=50;
+                labelStepY=50;
             }
 
             //рисование надписей по вертикали
-            for (i=1;i*ppp<pointsY;++i)
+            for (i=1;i*labelStepY<pointsY;++i)
             {
                 // надписи по У выше центра
-                int a=i*ppp;
+                int a=i*labelStepY;
                 s=a.ToString();
                 SizeF sizeTemp=g.MeasureString(s, this.Font, Int32.MaxValue, StringFormat.GenericTypographic);
 
                 RectangleF strRect= new RectangleF(0,0, sizeTemp.Width,this.Font.Height);
-                g.TranslateTransform(2*htemp+10, vtemp-i*ppp*y-0.5f*strRect.Height);
+                g.TranslateTransform(2*halfWidth+10, halfHeight-i*labelStepY*y-0.5f*strRect.Height);
                 g.DrawString(s, this.Font, Brushes.Black, strRect, StringFormat.GenericTypographic);
                 g.ResetTransform();
 
                 // надписи по У ниже центра
-                a=-i*ppp;
+                a=-i*labelStepY;
                 s=a.ToString();
                 sizeTemp=g.MeasureString(s, this.Font, Int32.MaxValue, StringFormat.GenericTypographic);
 
                 strRect= new RectangleF(0,0, sizeTemp.Width,this.Font.Height);
-                g.TranslateTransform(2*htemp+10, vtemp+i*ppp*y-0.5f*strRect.Height);
+                g.TranslateTransform(2*halfWidth+10, halfHeight+i*labelStepY*y-0.5f*strRect.Height);
                 g.DrawString(s, this.Font, Brushes.Black, strRect, StringFormat.GenericTypographic);
                 g.ResetTransform();
             }
 
             {
                 //размерность оси Х
-                float t = 0.5f*pictWidth/pixelX;
-                s=t.ToString();
-                // The computed half-width is overwritten; only the unit label is drawn.
                 s="[м]";
                 SizeF sizeTemp=g.MeasureString(s, this.Font, Int32.MaxValue, StringFormat.GenericTypographic);
                 RectangleF strRect= new RectangleF(0,0, sizeTemp.Width,this.Font.Height);
-                g.TranslateTransform(2*htemp-0.5f*strRect.Width, 2*vtemp+10);
+                g.TranslateTransform(2*halfWidth-0.5f*strRect.Width, 2*halfHeight+10);
                 g.DrawString(s, this.Font, Brushes.Black, strRect, StringFormat.GenericTypographic);
                 g.ResetTransform();
 
                 //размерность оси У
-                t = 0.5f*pictHeight/pixelY;
-                s=t.ToString();
                 s="[м]";
                 sizeTemp=g.MeasureString(s, this.Font, Int32.MaxValue, StringFormat.GenericTypographic);
                 strRect= new RectangleF(0,0, sizeTemp.Width,this.Font.Height);
-                g.TranslateTransform(2*htemp+10, 2*vtemp-0.5f*strRect.Height);
+                g.TranslateTransform(2*halfWidth+10, 2*halfHeight-0.5f*strRect.Height);
                 g.DrawString(s, this.Font, Brushes.Black, strRect, StringFormat.GenericTypographic);
                 g.ResetTransform();
 
@@ -477,14 +472,14 @@ namespace D2Editor
                 s="0";
                 sizeTemp=g.MeasureString(s, this.Font, Int32.MaxValue, StringFormat.GenericTypographic);
                 strRect= new RectangleF(0,0, sizeTemp.Width,this.Font.Height);
-                g.TranslateTransform(htemp-0.5f*strRect.Width, 2*vtemp+10);
+                g.TranslateTransform(halfWidth-0.5f*strRect.Width, 2*halfHeight+10);
                 g.DrawString(s, this.Font, Brushes.Black, strRect, StringFormat.GenericTypographic);
                 g.ResetTransform();
 
                 s="0";
                 sizeTemp=g.MeasureString(s, this.Font, Int32.MaxValue, StringFormat.GenericTypographic);
                 strRect= new RectangleF(0,0, sizeTemp.Width,this.Font.Height);
-                g.TranslateTransform(2*htemp+10, vtemp-0.5f*strRect.Height);
+                g.TranslateTransform(2*halfWidth+10, halfHeight-0.5f*strRect.Height);
                 g.DrawString(s, this.Font, Brushes.Black, strRect, StringFormat.GenericTypographic);
                 g.ResetTransform();
             }
