@@ -75,7 +75,7 @@ namespace D2Editor
         /// Index of the previously selected shape, used to tell a repeat handle click from a new
         /// selection.
         /// </summary>
-        private int k;
+        private int lastSelectedIndex;
         private System.ComponentModel.IContainer components;
         private MenuStrip menuStrip1;
         private ToolStripMenuItem fileToolStripMenuItem;
@@ -170,7 +170,7 @@ namespace D2Editor
             Selected=null;
             Group = new ArrayList();
 
-            k = 2345677;
+            lastSelectedIndex = 2345677;
 
             foreach (Prim pr in ar)
             {
@@ -515,10 +515,10 @@ namespace D2Editor
                 //снятие выделения
                 if(Selected!=null)
                 {
-                    // k keeps the list index of the previously selected shape. A handle click on
-                    // the same shape then leaves centre and ratio alone, so a rotated shape keeps
-                    // its pivot across presses.
-                    k=ar.IndexOf(Selected);
+                    // lastSelectedIndex keeps the list index of the previously selected shape. A
+                    // handle click on the same shape then leaves centre and ratio alone, so a
+                    // rotated shape keeps its pivot across presses.
+                    lastSelectedIndex=ar.IndexOf(Selected);
                     Selected.selected=false;
                 }
                 Selected=null;
@@ -544,7 +544,7 @@ namespace D2Editor
 
                             // A new shape gets a fresh pivot and ratio; the same shape keeps its
                             // old ones.
-                            if(k!=ar.IndexOf(Selected))
+                            if(lastSelectedIndex!=ar.IndexOf(Selected))
                             {
                                 centre.X=Selected.basPoints[0].X;
                                 centre.Y=Selected.basPoints[0].Y;
