@@ -252,14 +252,14 @@ namespace D2Editor
                     // rotated ones keep both.
                     if (pr.Prop.Angle==0)
                     {
-                        pr.SetSize((float)(newX*PixelX), (float)(newY*PixelY),
+                        pr.SetSize(newX*PixelX, newY*PixelY,
                                     pr.Prop.Width*PixelX, pr.Prop.Height*PixelY,
                                     width, height,
                                     PixelX, PixelY);
                     }
                     else //поворот
                     {
-                        pr.SetSize((float)(newX*PixelX), (float)(newY*PixelY), pr.Prop.Z,
+                        pr.SetSize(newX*PixelX, newY*PixelY, pr.Prop.Z,
                                     pr.Prop.Width*PixelX, pr.Prop.Height*PixelY,
                                     pr.Prop.Angle,
                                     width, height,
@@ -871,9 +871,9 @@ namespace D2Editor
                 {
                     // Inactive shapes are skipped. Group bounds are created inactive, so their
                     // background type never cuts into the regions.
-                    if (Convert.ToString(pr.Prop.Active)=="Включено")
+                    if (pr.Prop.Active=="Включено")
                     {
-                        switch (Convert.ToString(pr.Prop.TypeObject))
+                        switch (pr.Prop.TypeObject)
                         {
                             case "Проезжая часть":
                                 roadRegion.Union(pr.path);
@@ -1827,7 +1827,7 @@ namespace D2Editor
                                     {
                                         Selected.Prop.Angle= (float)(Math.Atan((-e.Y+Selected.basPoints[0].Y)/(e.X-Selected.basPoints[0].X)));
                                         // 57.29578 converts radians to degrees.
-                                        Selected.Prop.Angle*=(float)(57.29578);
+                                        Selected.Prop.Angle*=57.29578f;
                                     }
 
                                     // When the mouse lies exactly on a horizontal or vertical line
@@ -1836,21 +1836,21 @@ namespace D2Editor
                                     if (e.X < Selected.basPoints[0].X & e.Y < Selected.basPoints[0].Y)
                                     {
                                         Selected.Prop.Angle= (float)(Math.Atan((-e.Y+Selected.basPoints[0].Y)/(-e.X+Selected.basPoints[0].X)));
-                                        Selected.Prop.Angle*=(float)(57.29578);
+                                        Selected.Prop.Angle*=57.29578f;
                                         Selected.Prop.Angle=180-Selected.Prop.Angle;
                                     }
 
                                     if (e.X < Selected.basPoints[0].X & e.Y > Selected.basPoints[0].Y)
                                     {
                                         Selected.Prop.Angle=(float )(Math.Atan((e.Y-Selected.basPoints[0].Y)/(-e.X+Selected.basPoints[0].X)));
-                                        Selected.Prop.Angle*=(float)(57.29578);
+                                        Selected.Prop.Angle*=57.29578f;
                                         Selected.Prop.Angle+=180;
                                     }
 
                                     if (e.X > Selected.basPoints[0].X & e.Y > Selected.basPoints[0].Y)
                                     {
                                         Selected.Prop.Angle=(float)(Math.Atan((e.Y-Selected.basPoints[0].Y)/(e.X-Selected.basPoints[0].X)));
-                                        Selected.Prop.Angle*=(float)(57.29578);
+                                        Selected.Prop.Angle*=57.29578f;
                                         Selected.Prop.Angle=360-Selected.Prop.Angle;
                                     }
                                     // The top-left corner in pixels is rebuilt from the property
@@ -1930,27 +1930,27 @@ namespace D2Editor
                             if (e.X > Selected.basPoints[0].X & e.Y < Selected.basPoints[0].Y)
                             {
                                 Selected.Prop.Angle= (float)(Math.Atan((-e.Y+Selected.basPoints[0].Y)/(e.X-Selected.basPoints[0].X)));
-                                Selected.Prop.Angle*=(float)(57.29578);
+                                Selected.Prop.Angle*=57.29578f;
                             }
 
                             if (e.X < Selected.basPoints[0].X & e.Y < Selected.basPoints[0].Y)
                             {
                                 Selected.Prop.Angle= (float)(Math.Atan((-e.Y+Selected.basPoints[0].Y)/(-e.X+Selected.basPoints[0].X)));
-                                Selected.Prop.Angle*=(float)(57.29578);
+                                Selected.Prop.Angle*=57.29578f;
                                 Selected.Prop.Angle=180-Selected.Prop.Angle;
                             }
 
                             if (e.X < Selected.basPoints[0].X & e.Y > Selected.basPoints[0].Y)
                             {
                                 Selected.Prop.Angle=(float )(Math.Atan((e.Y-Selected.basPoints[0].Y)/(-e.X+Selected.basPoints[0].X)));
-                                Selected.Prop.Angle*=(float)(57.29578);
+                                Selected.Prop.Angle*=57.29578f;
                                 Selected.Prop.Angle+=180;
                             }
 
                             if (e.X > Selected.basPoints[0].X & e.Y > Selected.basPoints[0].Y)
                             {
                                 Selected.Prop.Angle=(float)(Math.Atan((e.Y-Selected.basPoints[0].Y)/(e.X-Selected.basPoints[0].X)));
-                                Selected.Prop.Angle*=(float)(57.29578);
+                                Selected.Prop.Angle*=57.29578f;
                                 Selected.Prop.Angle=360-Selected.Prop.Angle;
                             }
                             // Every member gets the bound's angle. Members also pass their own
@@ -2882,12 +2882,10 @@ namespace D2Editor
             {
                 foreach(Control cont in PrimPropertyGrid.Controls)
                 {
-                    cont.GetType().ToString();
                     if(cont.GetType().ToString() == "System.Windows.Forms.PropertyGridInternal.PropertyGridView")
                     {
                         foreach(Control ctrl in cont.Controls)
                         {
-                            ctrl.GetType().ToString();
                             if(ctrl.GetType().ToString() == "System.Windows.Forms.PropertyGridInternal.DropDownButton")
                             {
                                 if(Selected.Prop.Hollow)
